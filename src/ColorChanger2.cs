@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; kept so existing scene references remain valid.
+/// </summary>
+public class ColorChanger2 : MonoBehaviour
+{
+ 
+
+
+
+}

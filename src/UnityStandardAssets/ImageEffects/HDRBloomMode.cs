@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace UnityStandardAssets.ImageEffects
+{
+    /// <summary>
+    /// Stored by position, so the order must not change.
+    /// </summary>
+    public enum HDRBloomMode
+    {
+        Auto,
+        On,
+        Off
+    }
+}
