@@ -366,7 +366,7 @@ public class UI_Manager : MonoBehaviour {
 
         Debug.Log("Ok");
 
-        // The button label decides whether selection is allowed; a "Buy" label does nothing here.
+        // The button label decides whether selection is allowed; a "Buy" label opens the purchase panel.
         if (SelectButton.transform.Find ("Text").GetComponent<Text> ().text == "Select") 
 		{
 			PlayerPrefs.SetInt("SelectedVehicle" ,CurrentActiveCarIndex);
@@ -374,6 +374,8 @@ public class UI_Manager : MonoBehaviour {
 			LevelSelection.SetActive (true);
 		} else 
 		{
+			CarParchasePanel.SetActive (true);
+			CoinInfoAndPrice ();
 		}
     }
 
