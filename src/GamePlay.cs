@@ -181,12 +181,12 @@ public class GamePlay : MonoBehaviour {
 		StartCoroutine (EndWait());
 	}
     /// <summary>
-    /// Both Restart and Next end up here, and both load scene index 1.
+    /// Both Restart and Next end up here, and both load the race again, scene index 2.
     /// </summary>
     void res()
     {
 		GameObject.FindGameObjectWithTag("MainCamera").transform.GetComponent<RCC_Camera>().enabled = true;
-        load = SceneManager.LoadSceneAsync(1);
+        load = SceneManager.LoadSceneAsync(2);
         load.allowSceneActivation = false;
         StartCoroutine(EndWait());
     }

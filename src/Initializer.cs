@@ -39,8 +39,8 @@ public class Initializer : MonoBehaviour
         PlayerPrefs.SetString("Level" + (int.Parse(PlayerPrefs.GetString("Level")) + 1), "unlocked");
         Adplay = true;
         Time.timeScale = 1;
-        // "Texture" indexes cars, so it must stay within the array bounds.
-        cars[PlayerPrefs.GetInt("Texture")].SetActive(true);
+        // "SelectedVehicle" indexes cars, so it must stay within the array bounds.
+        cars[PlayerPrefs.GetInt("SelectedVehicle")].SetActive(true);
         
         RCC_Settings.Instance.behaviorType = RCC_Settings.BehaviorType.Racing;
 
@@ -63,20 +63,20 @@ public class Initializer : MonoBehaviour
         }
         // Levels 1–9 have their own time and goal; any other value uses the 25-second fallback
         // goal.
-        if (PlayerPrefs.GetInt("Level") == 1)
+        if (int.Parse(PlayerPrefs.GetString("Level")) == 1)
         {
             LevelTime = 45; Destination.transform.position = new Vector3(108.54f, 2 , -68.2f);
             Destination.transform.eulerAngles = new Vector3(-90.047f,180, -180.02f);
         }
  
-        else if (PlayerPrefs.GetInt("Level") == 2)
+        else if (int.Parse(PlayerPrefs.GetString("Level")) == 2)
         {
             LevelTime = 55;
             Destination.transform.position = new Vector3(89.67f , 2, 23.47f);
             Destination.transform.eulerAngles = new Vector3(-89.98f, 0, 93.444f);
         }
         
-        else if (PlayerPrefs.GetInt("Level") == 3)
+        else if (int.Parse(PlayerPrefs.GetString("Level")) == 3)
         {
             LevelTime = 65; Destination.transform.position = new Vector3(135.86f , 2 ,37.63f);
             Destination.transform.eulerAngles = new Vector3(-89.98f, 0, -0.819f);
@@ -84,42 +84,42 @@ public class Initializer : MonoBehaviour
         }
 
       
-        else if(PlayerPrefs.GetInt("Level")==4)
+        else if(int.Parse(PlayerPrefs.GetString("Level"))==4)
         {
             LevelTime = 75;
             Destination.transform.position = new Vector3(164.8f, 2 ,76.6f);
             Destination.transform.eulerAngles = new Vector3(-89.98f, 180, -0.819f);
         }
-        else if (PlayerPrefs.GetInt("Level") == 5)
+        else if (int.Parse(PlayerPrefs.GetString("Level")) == 5)
         {
             LevelTime = 45;
             Destination.transform.position = new Vector3(101.9f , 2, 71.5f);
             Destination.transform.eulerAngles = new Vector3(-90.08f, 180, -7.531f);
             
         }
-        else if(PlayerPrefs.GetInt("Level")==6)
+        else if(int.Parse(PlayerPrefs.GetString("Level"))==6)
         {
             Barriers.SetActive(true);
             traffic.SetActive(false);
-            traffic.SetActive(false);
+            traffic1.SetActive(false);
             LevelTime = 45;
             Destination.transform.position = new Vector3(102.5f, 2 , -34.7f);
             Destination.transform.eulerAngles = new Vector3(-90.06f, 180, -90.30f);
         }
-        else if (PlayerPrefs.GetInt("Level") == 7)
+        else if (int.Parse(PlayerPrefs.GetString("Level")) == 7)
         {
             traffic.SetActive(false);
-            traffic.SetActive(false);
+            traffic1.SetActive(false);
             Barriers.SetActive(true);
             barrier2.SetActive(true);
             LevelTime = 45;
             Destination.transform.position = new Vector3(164.5f, 2.1f ,20.7f);
             Destination.transform.eulerAngles = new Vector3(-90.06f, 180, 43.08f);
         }
-        else if (PlayerPrefs.GetInt("Level") == 8)
+        else if (int.Parse(PlayerPrefs.GetString("Level")) == 8)
         {
             traffic.SetActive(false);
-            traffic.SetActive(false);
+            traffic1.SetActive(false);
             Barriers.SetActive(true);
             barrier2.SetActive(true);
             LevelTime = 45;
@@ -127,10 +127,10 @@ public class Initializer : MonoBehaviour
             Destination.transform.eulerAngles = new Vector3(-90.08f, 180, -7.531f);
             
         }
-        else if (PlayerPrefs.GetInt("Level") == 9)
+        else if (int.Parse(PlayerPrefs.GetString("Level")) == 9)
         {
             traffic.SetActive(false);
-            traffic.SetActive(false);
+            traffic1.SetActive(false);
             Barriers.SetActive(true);
             barrier2.SetActive(true);
             LevelTime = 45;
@@ -141,7 +141,7 @@ public class Initializer : MonoBehaviour
         else
         {
             traffic.SetActive(false);
-            traffic.SetActive(false);
+            traffic1.SetActive(false);
             Barriers.SetActive(true);
             barrier2.SetActive(true);
             LevelTime = 25;
@@ -155,8 +155,8 @@ public class Initializer : MonoBehaviour
     void Update()
     {
       
-        // Muting is re-applied every frame while the audio flag is 0.
-        if(PlayerPrefs.GetInt("Audio")==0)
+        // Muting is re-applied every frame while the sound is not "On".
+        if(PlayerPrefs.GetString("Audio")!="On")
         {
             Muteaudio();
         }
@@ -203,12 +203,12 @@ public class Initializer : MonoBehaviour
         while (time > 0)
         {
             time -= 1;
-            // A whole minute just passed, so the minute digit drops; 60 turns into 00:60.
-            if (time%60==0)
+            // The minute digit drops as the seconds go below a whole minute: 60 reads 01:00, 59 00:59.
+            if (time%60==59)
             {
                 minute -= 1;
             }
-            if(time>60)
+            if(time>=60)
             {
                 // Seconds part is time minus whole minutes; one digit gets a leading zero.
                 if (time - (time/60) * 60 > 9)
