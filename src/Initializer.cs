@@ -179,9 +179,11 @@ public class Initializer : MonoBehaviour
         // Distance is truncated to whole units and shown; it is parsed back for the win test.
         Distance.text = ((int)Vector3.Distance(Car.transform.position, Destination.transform.position)).ToString();
 
-        // Within 5 units counts as reaching the goal; this runs every frame while there.
+        // Within 5 units counts as reaching the goal and stops the clock; this runs every frame
+        // while there.
         if (int.Parse(Distance.text) < 5)
         {
+            StopAllCoroutines();
             Unlocker();
             LevelComplete.SetActive(true);
             secondryCamera.SetActive(true);

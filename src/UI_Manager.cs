@@ -305,7 +305,7 @@ public class UI_Manager : MonoBehaviour {
 	public void FinalDiscriptionCoin()
 	{
         //car price
-		if (int.Parse (Coins.text) - int.Parse (Price.text) > 0) {
+		if (int.Parse (Coins.text) - int.Parse (Price.text) >= 0) {
 			DiscriptionText.text = "Your Current Credit Is " + Coins.text + "\n\rYou want to purchase " + Cars [CurrentActiveCarIndex].name+ " for " + Price.text + "\n\r Your Remainig Credit Will Be " + (int.Parse (Coins.text) - int.Parse (Price.text));
 		} else {
 			DiscriptionText.text = "Not Enough Credit";
@@ -386,7 +386,7 @@ public class UI_Manager : MonoBehaviour {
 	public void UnlockViaCoin()
 	{
         //用金币购买，单个车辆价格
-		if (int.Parse (Coins.text) - int.Parse (Price.text) > 0) {
+		if (int.Parse (Coins.text) - int.Parse (Price.text) >= 0) {
 			PlayerPrefs.SetString ("Vehicle" + CurrentActiveCarIndex, "Unlocked");
 			PlayerPrefs.SetInt ("Coins", int.Parse (Coins.text) - int.Parse (Price.text));
 			CarsLocker ();

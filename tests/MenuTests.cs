@@ -106,18 +106,18 @@ public class MenuTests
     [Fact]
     public void BuyingACarWithEnoughCoinsUnlocksIt()
     {
-        Play.Menu(("FirstTime", "False"), ("Audio", "On"), ("Coins", 500));
+        Play.Menu(("FirstTime", "False"), ("Audio", "On"), ("Coins", 100));
         Play.Run("click Play", "click Next", "click SelectButton");
         Assert.Equal("Store - Cars1", Play.Text("StoreHeading"));
-        Assert.Equal("500", Play.Text("Coins"));
+        Assert.Equal("100", Play.Text("Coins"));
         Assert.Equal("100", Play.Text("Price"));
         Play.Run("click FinalDiscriptionIAP");
         Assert.Equal("\n\rYou want to purchase Cars1 for  Rs 100/- ", Play.Text("DiscriptionText"));
         Play.Run("click FinalDiscriptionCoin");
-        Assert.EndsWith("Your Remainig Credit Will Be 400", Play.Text("DiscriptionText"));
+        Assert.EndsWith("Your Remainig Credit Will Be 0", Play.Text("DiscriptionText"));
         Play.Run("click UnlockViaCoin", "wait 0.1");
         Assert.Equal("Unlocked", PlayerPrefs.GetString("Vehicle1"));
-        Assert.Equal(400, PlayerPrefs.GetInt("Coins"));
+        Assert.Equal(0, PlayerPrefs.GetInt("Coins"));
         Assert.Equal("Select", SelectLabel);
         Assert.False(Play.Shown("LockIcon"));
         Assert.False(Play.Shown("CarParchasePanel"));
@@ -128,10 +128,10 @@ public class MenuTests
     public void BuyingWithoutEnoughCoinsLeavesTheCarLockedAndTheCoins()
     {
         Play.Menu();
-        Play.Run("click Play", "click Next", "click SelectButton", "click FinalDiscriptionCoin");
+        Play.Run("click Play", "click Next", "click Next", "click SelectButton", "click FinalDiscriptionCoin");
         Assert.Equal("Not Enough Credit", Play.Text("DiscriptionText"));
         Play.Run("click UnlockViaCoin", "wait 0.1");
-        Assert.Equal("", PlayerPrefs.GetString("Vehicle1"));
+        Assert.Equal("", PlayerPrefs.GetString("Vehicle2"));
         Assert.Equal(100, PlayerPrefs.GetInt("Coins"));
         Assert.Equal("Buy", SelectLabel);
         Assert.True(Play.Shown("AdsResult1"));

@@ -78,6 +78,8 @@ public class RaceTests
         Assert.True(Play.Shown("LevelComplete"));
         Assert.True(Play.Shown("secondryCamera"));
         Assert.False(Play.Shown("MainCamera"));
+        Play.Run("wait 45");
+        Assert.False(Play.Shown("LevelFailed"));
         Play.Run("click Next", "wait 0.2");
         Assert.True(Play.Shown("Loading"));
         Play.Run("wait 1");
