@@ -3,11 +3,11 @@ namespace FuzzyString
 	/// <summary>
 	/// Explicit ints keep serialised values stable.
 	/// </summary>
-	public enum FuzzyStringComparisonTolerance : int
+	public enum FuzzyStringComparisonTolerance
 	{
-		Strong = 0,  // 0
-		Normal = 1,  // 1
-		Weak = 2,  // 2
-		Manual = 3,  // 3
+		Strong = 0,
+		Normal = 1,
+		Weak = 2,
+		Manual = 3,
 	}
 }
