@@ -79,7 +79,7 @@ public class GamePlay : MonoBehaviour {
 	void Muteaudio()
 	{
 		GetComponent<AudioSource> ().mute = true;
-		GameObject Audiocontainer= GameObject.FindGameObjectWithTag ("Car").transform.Find ("All Audio Sources").transform.gameObject;;
+		GameObject Audiocontainer= GameObject.FindGameObjectWithTag ("Car").transform.Find ("All Audio Sources").transform.gameObject;
 		for (int i = 0; i < Audiocontainer.transform.childCount; i++) {
 			Audiocontainer.transform.GetChild (i).transform.GetComponent<AudioSource> ().mute = true;
 		}
@@ -108,9 +108,6 @@ public class GamePlay : MonoBehaviour {
 		GameObject.FindGameObjectWithTag("MainCamera").transform.GetComponent<RCC_Camera>().enabled = false;
 		if(counters % 2 == 0)
 			counters -= 2;
-		if(counters % 2 == 1)
-		{
-		}
 		// Freezing the time scale also stalls WaitForSeconds and Invoke until Resume sets it back
 		// to 1.
 		Time.timeScale = 0;
@@ -120,8 +117,7 @@ public class GamePlay : MonoBehaviour {
 	}
 	/// <summary>
 	/// Each level button i is shown only when the key "Level(i+2)" holds a value; for example,
-	/// button 0 depends on "Level2". Levels and LockedLevels must be at least as long as each
-	/// other.
+	/// button 0 depends on "Level2". LockedLevels must be at least as long as Levels.
 	/// </summary>
 	public void Locker()
 	{
