@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The login scene and the main menu: jobs 1 to 9, and the ambience of the menu.</summary>
+/// <summary>The login scene and the main menu, and the ambience of the menu.</summary>
 public class MenuTests
 {
     static string SelectLabel => Play.Object("SelectButton").transform.Find("Text").GetComponent<Text>().text;

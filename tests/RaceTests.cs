@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The race scene: jobs 5 and 10 to 16, and the faults its branches catch.</summary>
+/// <summary>The race scene, and the faults its branches catch.</summary>
 public class RaceTests
 {
     static Rigidbody Car => Play.Object("Car").GetComponent<Rigidbody>();
